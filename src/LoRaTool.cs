@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.IO;
 using talraTo;
 using solleDor;
-using Aspose.Cells;
 
 namespace LoRaTool
 {

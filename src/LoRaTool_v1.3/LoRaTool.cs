@@ -15,7 +15,7 @@ namespace LoRaTool
 {
     public class LoRaTool : XtraForm
     {
-        private static string mRunDir = System.Environment.CurrentDirectory + "\\";
+        private static string mRunDir = System.Environment.CurrentDirectory + System.IO.Path.DirectorySeparatorChar;
         private static string mUpgradeExeUrl = "http://updates.example/pcTools/upgrade/";
         private static string mAppUrl = "http://updates.example/pcTools/LoRaTH/";
         private static string mUpgradeName = "upgrade.exe";
