@@ -47,6 +47,16 @@ namespace LoRaTool.Tests
                 Assert.Equal("打开", d.Get<Button>("btnComOpen").Text);
                 Assert.Equal(Color.Black, d.Get<Label>("com_status").BackColor);
                 Assert.True(d.Get<ComboBox>("comNo").Enabled);
+
+                /* a port listed that can't be opened */
+                File.Delete("/dev/ttyUSB7");
+                RuleTests.symlink("/nonexistent", "/dev/ttyUSB7");
+                d.Click("comNo_DropDown");
+                d.Get<ComboBox>("comNo").SelectedItem = "/dev/ttyUSB7";
+                d.Click("btnComOpen_Click");
+                File.Delete("/dev/ttyUSB7");
+                Assert.Equal(new[] { "打开串口失败" }, d.Boxes);
+                Assert.Equal("打开", d.Get<Button>("btnComOpen").Text);
             }
         }
 

@@ -118,7 +118,7 @@ namespace LoRaTool.Tests
         [DllImport("libc")] private static extern int grantpt(int fd);
         [DllImport("libc")] private static extern int unlockpt(int fd);
         [DllImport("libc")] private static extern IntPtr ptsname(int fd);
-        [DllImport("libc")] private static extern int symlink(string target, string link);
+        [DllImport("libc")] internal static extern int symlink(string target, string link);
         [DllImport("libc")] private static extern int close(int fd);
 
         [Fact]
