@@ -90,6 +90,13 @@ namespace LoRaTool.Tests
             return cond();
         }
 
+        /* a job that ends with AT+RST is over when the node's BOOT has come in; a user closes the port after it */
+        public void WaitForBoot()
+        {
+            talraTo.Uart uart = Get<talraTo.Uart>("mUart");
+            Assert.True(Pump(() => uart.GetRecvDataString().Contains("\r\nBOOT\r\n"), 3000));
+        }
+
         /* the node's flash, as its stand-in writes it */
         public static Dictionary<string, string> NodeState()
         {

@@ -91,6 +91,7 @@ namespace LoRaTool.Tests
                 d.OpenPort();
                 d.Get<TextBox>("tb_test_no").Text = "7";
                 d.Click("btn_cfg_th_pm_test_Click");
+                d.WaitForBoot();
 
                 Assert.Empty(d.Boxes);
                 var state = FormDriver.NodeState();
@@ -146,6 +147,7 @@ namespace LoRaTool.Tests
                     addr.Text = "1A2B3C4D";
                     d.Click("btn_wr_fulladdr_Click");
                     Assert.Equal("地址重复", status.Text);
+                    d.WaitForBoot();
 
                     addr.Text = "";
                     d.Click("btn_wr_fulladdr_Click");
