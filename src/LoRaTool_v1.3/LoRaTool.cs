@@ -1027,8 +1027,12 @@ namespace LoRaTool
                 tb_dev_fulladdr.Focus();
                 return;
             }
-
-            dev_address = Convert.ToUInt32(tb_dev_fulladdr.Text, 16);
+            else if (!UInt32.TryParse(tb_dev_fulladdr.Text, System.Globalization.NumberStyles.HexNumber, null, out dev_address))
+            {
+                MessageBox.Show("地址格式错误", "提示");
+                tb_dev_fulladdr.Focus();
+                return;
+            }
 
             btn_wr_fulladdr.Enabled = false;
             this.lb_full_status.Text = "正在写入";

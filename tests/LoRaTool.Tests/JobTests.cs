@@ -149,9 +149,11 @@ namespace LoRaTool.Tests
                     Assert.Equal("地址重复", status.Text);
                     d.WaitForBoot();
 
+                    addr.Text = "123456789";
+                    d.Click("btn_wr_fulladdr_Click");
                     addr.Text = "";
                     d.Click("btn_wr_fulladdr_Click");
-                    Assert.Equal(new[] { "地址不能为空" }, d.Boxes);
+                    Assert.Equal(new[] { "地址格式错误", "地址不能为空" }, d.Boxes);
                 }
 
                 string file = "ADDR_" + DateTime.Now.ToString("yyyy-MM-dd") + ".xlsx";
