@@ -271,9 +271,12 @@ namespace LoRaTool
                 if (localVerCode < remoteVerCode)
                 {
                     ret = mUpgrade.Upgrade_Download(mUpgradeExeUrl, mUpgradeName, mUpgradeName);
-                    mProfile.WriteIntValue(INI_VER_SECTION, UPGRADE_VERCODE_KEY, remoteVerCode, mRunDir + mIniName);
-                    mProfile.WriteStringValue(INI_VER_SECTION, UPGRADE_VERNAME_KEY,
-                        mProfile.ReadStringValue(INI_VER_SECTION, UPGRADE_VERNAME_KEY, mRunDir + mIniName_), mRunDir + mIniName);
+                    if (ret)
+                    {
+                        mProfile.WriteIntValue(INI_VER_SECTION, UPGRADE_VERCODE_KEY, remoteVerCode, mRunDir + mIniName);
+                        mProfile.WriteStringValue(INI_VER_SECTION, UPGRADE_VERNAME_KEY,
+                            mProfile.ReadStringValue(INI_VER_SECTION, UPGRADE_VERNAME_KEY, mRunDir + mIniName_), mRunDir + mIniName);
+                    }
                 }
 
                 localVerCode = SW_VER_CODE;

@@ -175,6 +175,12 @@ namespace LoRaTool.Tests
             FormDriver.SetStatic("mRunDir", dir);
             using (FormDriver d = new FormDriver(false))
             {
+                /* an updater that could not be fetched is not recorded as fetched */
+                string url = d.Get<string>("mUpgradeExeUrl");
+                FormDriver.SetStatic("mUpgradeExeUrl", url + "none/");
+                d.Call("timerCheckVer_Tick", null, EventArgs.Empty);
+                Assert.Contains("UpgradeVerCode=1", File.ReadAllText(dir + "config.ini"));
+                FormDriver.SetStatic("mUpgradeExeUrl", url);
                 d.Call("timerCheckVer_Tick", null, EventArgs.Empty);
 
                 Assert.True(File.Exists(dir + "config_.ini"));
