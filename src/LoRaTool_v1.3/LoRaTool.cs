@@ -458,6 +458,7 @@ namespace LoRaTool
                         {
                             bootFlag = true;
                         }
+                        mSoftAppInfo.failCount = 0;
                     }
                     else
                     {
@@ -470,9 +471,17 @@ namespace LoRaTool
                         {
                             mSoftAppInfo.offset = rxInfo.offset;
                             SoftUpdateProcessInfo((int)mSoftAppInfo.fileSize, (int)mSoftAppInfo.offset, false);
+                            mSoftAppInfo.failCount = 0;
+                        }
+                        else
+                        {
+                            mSoftAppInfo.failCount++;
+                            if (mSoftAppInfo.failCount >= 10)
+                            {
+                                break;
+                            }
                         }
                     }
-                    mSoftAppInfo.failCount = 0;
                 }
                 else
                 {
@@ -606,7 +615,7 @@ namespace LoRaTool
                         dataInfo.sensorType = (UInt32)rxBuf[rxPos + 4] + (UInt32)(rxBuf[rxPos + 5] << 8)
                             + (UInt32)(rxBuf[rxPos + 6] << 16) + (UInt32)(rxBuf[rxPos + 7] << 24);
                         int rxdataLen = dataInfo.dataNum * SENSOR_DATA_SIZE;
-                        if (dataInfo.chk == mCommon.COM_CheckSum(rxBuf, rxPos + 3, rxPos + rxdataLen + 5))
+                        if (dataInfo.chk == mCommon.COM_CheckSum(rxBuf, rxPos + 3, rxdataLen + 5))
                         {
                             if (0 == dataInfo.dataNum)
                             {
@@ -655,8 +664,12 @@ namespace LoRaTool
                                 dataTotal++;
                             }
                             DataUpdateProcessInfo(dataTotal, false);
+                            k = 0;
                         }
-                        k = 0;
+                        else
+                        {
+                            k++;
+                        }
                     } 
                     else
                     {

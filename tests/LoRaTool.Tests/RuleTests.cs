@@ -2,8 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Ports;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -120,17 +123,59 @@ namespace LoRaTool.Tests
         [DllImport("libc")] private static extern IntPtr ptsname(int fd);
         [DllImport("libc")] internal static extern int symlink(string target, string link);
         [DllImport("libc")] private static extern int close(int fd);
+        [DllImport("libc")] private static extern int read(int fd, byte[] buf, int count);
+        [DllImport("libc")] private static extern int write(int fd, byte[] buf, int count);
 
-        [Fact]
-        public void UpgradeFailsWhenTheNodeStaysSilent()
+        /* a cable of its own at link: a pty whose other end nobody reads until Answer is started */
+        private static int Cable(string link)
         {
-            /* a cable with no node: a pty whose other end nobody reads */
             int fd = posix_openpt(0x102);
             grantpt(fd);
             unlockpt(fd);
-            string silent = "/dev/ttyUSB9";
-            File.Delete(silent);
-            symlink(Marshal.PtrToStringAnsi(ptsname(fd)), silent);
+            File.Delete(link);
+            symlink(Marshal.PtrToStringAnsi(ptsname(fd)), link);
+            return fd;
+        }
+
+        /* a node at the cable's other end: what it reads is answered with reply's bytes, until link is gone */
+        private static Thread Answer(int fd, string link, Func<string, byte[]> reply)
+        {
+            Thread node = new Thread(() =>
+            {
+                byte[] buf = new byte[4096];
+                while (File.Exists(link))
+                {
+                    int n = read(fd, buf, buf.Length);
+                    byte[] answer = (n > 0) ? reply(Encoding.ASCII.GetString(buf, 0, n)) : null;
+                    if (answer != null)
+                    {
+                        write(fd, answer, answer.Length);
+                    }
+                    else if (n <= 0)
+                    {
+                        Thread.Sleep(10);
+                    }
+                }
+            });
+            node.IsBackground = true;
+            node.Start();
+            return node;
+        }
+
+        private static void Unplug(int fd, string link, Thread node)
+        {
+            File.Delete(link);
+            node?.Join(1000);
+            close(fd);
+        }
+
+        [Fact]
+        public void UpgradeFailsWhenTheNodeIsSilentOrGarbled()
+        {
+            string link = "/dev/ttyUSB9";
+            int fd = Cable(link);
+            Thread node = null;
+            int frames = 0;
             string bin = Path.GetTempFileName();
             File.WriteAllBytes(bin, new byte[600]);
             try
@@ -138,7 +183,7 @@ namespace LoRaTool.Tests
                 using (FormDriver d = new FormDriver())
                 {
                     d.Click("btn_soft_start_Click");
-                    d.OpenPort(silent);
+                    d.OpenPort(link);
                     d.Click("btn_soft_start_Click");
                     d.Get<TextBox>("text_soft_path").Text = bin;
                     d.Click("btn_soft_start_Click");
@@ -147,13 +192,74 @@ namespace LoRaTool.Tests
 
                     Assert.Equal("升级失败", status.Text);
                     Assert.Equal(new[] { "请先打开串口", "请先选择程序文件" }, d.Boxes);
+
+                    /* a node that boots but answers every frame with a broken CRC */
+                    node = Answer(fd, link, cmd =>
+                    {
+                        if (cmd.Contains("AT+RST"))
+                        {
+                            return Encoding.ASCII.GetBytes("\r\nBOOT\r\n");
+                        }
+                        frames++;
+                        return new byte[20];
+                    });
+                    d.Click("btn_soft_start_Click");
+                    Assert.True(FormDriver.Pump(() => status.Text != "升级中...", 20000));
+                    Assert.Equal("升级失败", status.Text);
+                    Assert.NotEqual(0, frames);
                 }
             }
             finally
             {
-                File.Delete(silent);
-                close(fd);
+                Unplug(fd, link, node);
             }
+        }
+
+        [Fact]
+        public void ExportSkipsNoiseAndEndsOnBadPackets()
+        {
+            /* records 0-1 come clean, record 2 after line noise, then every packet fails its checksum */
+            string link = "/dev/ttyUSB8";
+            int fd = Cable(link);
+            Thread node = Answer(fd, link, cmd =>
+            {
+                Match m = Regex.Match(cmd, "READDATA=([0-9]+)");
+                int first = m.Success ? int.Parse(m.Groups[1].Value) : -1;
+                return (first == 0) ? Packet(0, 2, 0)
+                    : (first == 2) ? new byte[] { 0x5A, 0x37 }.Concat(Packet(2, 1, 0)).ToArray()
+                    : (first > 2) ? Packet(first, 1, 1) : null;
+            });
+            try
+            {
+                using (FormDriver d = new FormDriver())
+                {
+                    d.OpenPort(link);
+                    d.Get<TextBox>("text_data_path").Text = Path.GetTempFileName();
+                    d.Click("btn_data_start_Click");
+                    Assert.True(FormDriver.Pump(() => d.Get<Label>("data_status").Text == "导出完成", 10000));
+                    Assert.Equal("3", d.Get<Label>("data_total").Text);
+                }
+            }
+            finally
+            {
+                Unplug(fd, link, node);
+            }
+        }
+
+        /* an export packet: "DM", its checksum off by error, num records of sensor type 3 from first */
+        private static byte[] Packet(int first, int num, int error)
+        {
+            byte[] packet = new byte[8 + num * 12];
+            packet[0] = (byte)'D';
+            packet[1] = (byte)'M';
+            packet[3] = (byte)num;
+            packet[4] = 3;
+            for (int i = 0; i < num; i++)
+            {
+                BitConverter.GetBytes((uint)(1700000000 + first + i)).CopyTo(packet, 8 + i * 12);
+            }
+            packet[2] = (byte)(packet.Skip(3).Sum(b => b) + error);
+            return packet;
         }
     }
 }
